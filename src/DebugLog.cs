@@ -1,0 +1,92 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Text;
+
+public class DebugLog
+{
+	private static object lockObj;
+
+	private static Stopwatch stopwatch;
+
+	private static int counter;
+
+	private static double timerLastValue;
+
+	private static StringBuilder stringBuilder;
+
+	static DebugLog()
+	{
+		counter = 0;
+		timerLastValue = 0.0;
+		lockObj = new object();
+	}
+
+	public static void TraceMessage(string str)
+	{
+	}
+
+	public static void Flush()
+	{
+	}
+
+	public static void WriteLine(string str)
+	{
+		Emit(str);
+	}
+
+	public static void Emit(string str)
+	{
+	}
+
+	public static void Begin()
+	{
+		BeginNamed("Begin");
+	}
+
+	public static void BeginNamed(string str)
+	{
+		if (stopwatch == null)
+		{
+			stopwatch = new Stopwatch();
+		}
+		else
+		{
+			stopwatch.Stop();
+			stopwatch.Reset();
+		}
+		int num = counter;
+		Emit(num + " (" + str + ")");
+		counter++;
+		stopwatch.Start();
+		timerLastValue = 0.0;
+	}
+
+	public static void Lap()
+	{
+		LapNamed("");
+	}
+
+	public static void LapNamed(string str)
+	{
+		if (stopwatch == null)
+		{
+			BeginNamed("");
+		}
+		double num = (double)stopwatch.ElapsedTicks / (double)Stopwatch.Frequency * 1000.0;
+		Emit($" {num - timerLastValue:0.000}ms ({num:0.000}ms)  : {str}");
+		timerLastValue = num;
+	}
+
+	public static void Assert([MarshalAs(UnmanagedType.U1)] bool condition)
+	{
+		if (!condition)
+		{
+			throw new ApplicationException("Assert failed!");
+		}
+	}
+
+	public static void Check([MarshalAs(UnmanagedType.U1)] bool condition)
+	{
+	}
+}

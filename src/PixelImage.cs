@@ -1,0 +1,54 @@
+/// <summary>
+/// An image initialized from caller-supplied pixels
+/// </summary>
+public sealed unsafe partial class PixelImage : ImageData
+{
+    protected PixelPointer* pixelPointer;
+
+    /// <summary>
+    /// Allocates the buffer before copying, so CopyPixels has somewhere to write size bytes.
+    /// </summary>
+    public PixelImage(int width, int height, PixelFormat format, void* pixels, int size)
+        : base(width, height)
+    {
+        pixelFormat = format;
+        AllocateBuffer();
+        CopyPixels(pixels, size);
+    }
+
+    /// <summary>
+    /// Copied pixels could not be rebuilt, so they are kept while suspended.
+    /// </summary>
+    public override void Suspend()
+    {
+    }
+
+    public override void Resume()
+    {
+    }
+
+    public override DataPointer* GetDataPointer()
+    {
+        return null;
+    }
+
+    public override PixelPointer* GetPixelPointer()
+    {
+        return pixelPointer;
+    }
+
+    /// <summary>
+    /// Frees the copy; the finally block always untracks.
+    /// </summary>
+    protected override void ReleaseResources(bool disposing)
+    {
+        try
+        {
+            ReleaseBuffer();
+        }
+        finally
+        {
+            base.ReleaseResources(disposing);
+        }
+    }
+}

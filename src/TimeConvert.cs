@@ -1,0 +1,64 @@
+using System;
+
+public class TimeConvert
+{
+	private static object lockObject;
+
+	public const long NanosPerDay = 86400000000000L;
+
+	public const long NanosPerHour = 3600000000000L;
+
+	public const long NanosPerMinute = 60000000000L;
+
+	public const long NanosPerSecond = 1000000000L;
+
+	public const long NanosPerMillisecond = 1000000L;
+
+	public const long NanosPerMicrosecond = 1000L;
+
+	public const long NanosPerNanosecond = 1L;
+
+	static TimeConvert()
+	{
+		lockObject = new object();
+		Module1.d(1u);
+	}
+
+	public static long CurrentNanoseconds
+	{
+		get
+		{
+			using (new MonitorLock(lockObject))
+			{
+				return Module1.f() * NanosPerMillisecond;
+			}
+		}
+	}
+
+	public static long ScaleDown100(long value)
+	{
+		return value / 100;
+	}
+
+	public static long ScaleUp100(long value)
+	{
+		return value * 100;
+	}
+
+	public static long UtcNowUnixSeconds
+	{
+		get
+		{
+			DateTime now = DateTime.Now;
+			DateTime value = now.ToUniversalTime();
+			long seconds = (value.Ticks - 621355968000000000L) / 10000000;
+			return seconds;
+		}
+	}
+
+	public static long FromUnixSeconds(long seconds)
+	{
+		long ticks = seconds * 10000000 + 621355968000000000L;
+		return ticks;
+	}
+}
