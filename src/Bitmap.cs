@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// An image whose pixel storage may be larger than its visible size
@@ -111,5 +112,21 @@ public sealed unsafe partial class Bitmap : ImageData, IImageSource
         {
             base.ReleaseResources(disposing);
         }
+    }
+
+    /// <summary>
+    /// Both pointers point at the start of one bitmapWidth by bitmapHeight buffer.
+    /// </summary>
+    private void AllocateBuffer()
+    {
+        pixelPointer = (PixelPointer*)NativeMemory.AllocZeroed((nuint)(bitmapWidth * bitmapHeight * GetChannelCount(pixelFormat)));
+        dataPointer = (DataPointer*)pixelPointer;
+    }
+
+    private void ReleaseBuffer()
+    {
+        NativeMemory.Free(pixelPointer);
+        pixelPointer = null;
+        dataPointer = null;
     }
 }

@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 /// <summary>
 /// An image filled with a single value
 /// </summary>
@@ -50,5 +52,20 @@ public sealed unsafe partial class BlankImage : ImageData
         {
             base.ReleaseResources(disposing);
         }
+    }
+
+    /// <summary>
+    /// One 4-byte pixel that holds the fill value.
+    /// </summary>
+    private void AllocateBuffer()
+    {
+        pixelPointer = (PixelPointer*)NativeMemory.AllocZeroed(4);
+        *(int*)pixelPointer = fillValue;
+    }
+
+    private void ReleaseBuffer()
+    {
+        NativeMemory.Free(pixelPointer);
+        pixelPointer = null;
     }
 }

@@ -24,10 +24,12 @@ public class DebugLog
 
 	public static void TraceMessage(string str)
 	{
+		Trace.WriteLine(str);
 	}
 
 	public static void Flush()
 	{
+		Trace.Flush();
 	}
 
 	public static void WriteLine(string str)
@@ -37,6 +39,7 @@ public class DebugLog
 
 	public static void Emit(string str)
 	{
+		Trace.WriteLine(str);
 	}
 
 	public static void Begin()

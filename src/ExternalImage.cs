@@ -78,4 +78,13 @@ public sealed unsafe partial class ExternalImage : ImageData
             base.ReleaseResources(disposing);
         }
     }
+
+    /// <summary>
+    /// The memory is the caller's: only the pointers are cleared.
+    /// </summary>
+    private void ReleaseBuffer()
+    {
+        pixelPointer = null;
+        dataPointer = null;
+    }
 }

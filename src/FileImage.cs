@@ -1,3 +1,9 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using StbImageSharp;
+
 /// <summary>
 /// An image loaded from a file
 /// </summary>
@@ -65,5 +71,44 @@ public sealed unsafe partial class FileImage : ImageData
         {
             base.ReleaseResources(disposing);
         }
+    }
+
+    /// <summary>
+    /// Reads filePath, or the manifest resource of that name when embedded, and decodes it to
+    /// Rgba8888 pixels.
+    /// </summary>
+    private void LoadImage()
+    {
+        byte[] bytes = isEmbedded ? ReadResource(filePath) : File.ReadAllBytes(filePath);
+        ImageResult image = ImageResult.FromMemory(bytes, ColorComponents.RedGreenBlueAlpha);
+        width = image.Width;
+        height = image.Height;
+        pixelFormat = PixelFormat.Rgba8888;
+        pixelPointer = (PixelPointer*)NativeMemory.Alloc((nuint)image.Data.Length);
+        image.Data.CopyTo(new Span<byte>(pixelPointer, image.Data.Length));
+    }
+
+    private static byte[] ReadResource(string name)
+    {
+        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+        {
+            Stream stream = assembly.IsDynamic ? null : assembly.GetManifestResourceStream(name);
+            if (stream != null)
+            {
+                using (stream)
+                using (MemoryStream memory = new MemoryStream())
+                {
+                    stream.CopyTo(memory);
+                    return memory.ToArray();
+                }
+            }
+        }
+        throw new FileNotFoundException("No embedded resource named " + name, name);
+    }
+
+    private void ReleaseBuffer()
+    {
+        NativeMemory.Free(pixelPointer);
+        pixelPointer = null;
     }
 }

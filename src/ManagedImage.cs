@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// An image whose pixels are freed on suspend and reallocated on resume
@@ -59,6 +60,23 @@ public sealed unsafe partial class ManagedImage : ImageData
         finally
         {
             base.ReleaseResources(disposing);
+        }
+    }
+
+    private void AllocateBuffer()
+    {
+        lock (syncLock)
+        {
+            pixelPointer = (PixelPointer*)NativeMemory.AllocZeroed((nuint)(width * height * GetChannelCount(pixelFormat)));
+        }
+    }
+
+    private void ReleaseBuffer()
+    {
+        lock (syncLock)
+        {
+            NativeMemory.Free(pixelPointer);
+            pixelPointer = null;
         }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Runtime.InteropServices;
+
 internal unsafe partial class Module1
 {
 	internal static unsafe void* ResetP0Handle(P0Handle* handle, uint flags)
@@ -573,5 +576,282 @@ internal unsafe partial class Module1
 			WifiCam.Language.Portuguese => "MessageDictionaryPT.xaml", 
 			_ => "MessageDictionaryEN.xaml", 
 		};
+	}
+
+	// Copies the native object that source points at into target.
+	internal static unsafe void a(NativeHandle* source, NativeHandle* target)
+	{
+		*target = *source;
+	}
+
+	// operator delete.
+	internal static unsafe void g(void* pointer)
+	{
+		NativeMemory.Free(pointer);
+	}
+
+	// Free room in the deque: capacity less count.
+	internal static unsafe int f(AudioDeque* deque)
+	{
+		return *(int*)((nint)deque + 12) - *(int*)((nint)deque + 24);
+	}
+
+	// memset.
+	internal static unsafe void a(int* destination, int value, uint bytes)
+	{
+		NativeMemory.Fill(destination, bytes, (byte)value);
+	}
+
+	// memcpy_s.
+	internal static unsafe void a(void* destination, uint destinationSize, void* source, uint bytes)
+	{
+		Buffer.MemoryCopy(source, destination, destinationSize, bytes);
+	}
+
+	// Widens little-endian 24-bit samples.
+	internal static unsafe void a(int* destination, byte* source, int count)
+	{
+		for (int i = 0; i < count; i++, source += 3)
+		{
+			destination[i] = source[0] | (source[1] << 8) | ((sbyte)source[2] << 16);
+		}
+	}
+
+	// Widens 8-bit samples; unsigned ones are moved down by their midpoint.
+	internal static unsafe void b(int* destination, void* source, int count, bool isUnsigned)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			destination[i] = isUnsigned ? ((byte*)source)[i] - 128 : ((sbyte*)source)[i];
+		}
+	}
+
+	// Widens 16-bit samples; unsigned ones are moved down by their midpoint.
+	internal static unsafe void c(int* destination, void* source, int count, bool isUnsigned)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			destination[i] = isUnsigned ? ((ushort*)source)[i] - 32768 : ((short*)source)[i];
+		}
+	}
+
+	// Copies 32-bit samples; unsigned ones are moved down by their midpoint.
+	internal static unsafe void a(int* destination, void* source, int count, bool isUnsigned)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			destination[i] = isUnsigned ? (int)(((uint*)source)[i] - 0x80000000u) : ((int*)source)[i];
+		}
+	}
+
+	internal static unsafe void a(float* destination, uint count, float* source)
+	{
+		CopyFloats(destination, count, source, default(FloatBlockOptions));
+	}
+
+	// Moves the string pointer at +4 by offset characters.
+	internal static unsafe void a(CursorState* state, int offset)
+	{
+		*(int*)((nint)state + 4) += offset * sizeof(char);
+	}
+
+	internal static unsafe RecordHandle* aoe(AcwRecord* record)
+	{
+		return (RecordHandle*)*(int*)record;
+	}
+
+	// Destructors of native types that hold nothing to free.
+	internal static unsafe void a(P0Slot* slot)
+	{
+	}
+
+	internal static unsafe void a(TeSlot* slot)
+	{
+	}
+
+	internal static unsafe void a(SySlot* slot)
+	{
+	}
+
+	internal static unsafe void a(RecordHandle* handle)
+	{
+	}
+
+	internal static unsafe void d(AcwRecord* record)
+	{
+	}
+
+	internal static unsafe void a(ChannelBase* channel, RecordHandle* handle, AcwRecord* record)
+	{
+	}
+
+	internal static unsafe void a(void* handle, void* record)
+	{
+	}
+
+	internal static unsafe void FreeVector(void* vector)
+	{
+		NativeMemory.Free(vector);
+	}
+
+	internal static unsafe void FreeMatrix(void* matrix)
+	{
+		NativeMemory.Free(matrix);
+	}
+
+	internal static unsafe void SquareVector2(NativeVector2Ptr* destination, NativeVector2Ptr* source)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			((float*)destination)[i] = ((float*)source)[i] * ((float*)source)[i];
+		}
+	}
+
+	internal static unsafe void SquareVector4(NativeVector4Ptr* destination, NativeVector4Ptr* source)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			((float*)destination)[i] = ((float*)source)[i] * ((float*)source)[i];
+		}
+	}
+
+	internal static unsafe void ScaleVector3(NativeVector3Ptr* destination, NativeVector3Ptr* source, float factor)
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			((float*)destination)[i] = ((float*)source)[i] * factor;
+		}
+	}
+
+	internal static unsafe void NormalizeVector3(NativeVector3Ptr* destination, NativeVector3Ptr* source)
+	{
+		ScaleVector3(destination, source, 1f / LengthVector3(source));
+	}
+
+	internal static unsafe float LengthSquaredVector3(NativeVector3Ptr* vector)
+	{
+		float* v = (float*)vector;
+		return v[0] * v[0] + v[1] * v[1] + v[2] * v[2];
+	}
+
+	internal static unsafe float LengthVector3(NativeVector3Ptr* vector)
+	{
+		return MathF.Sqrt(LengthSquaredVector3(vector));
+	}
+
+	// Matrices are 16 row-major floats, m[row * 4 + col], applied to column vectors.
+	internal static unsafe void IdentityMatrix(MatrixData* destination, MatrixData* source)
+	{
+		float* m = (float*)destination;
+		for (int i = 0; i < 16; i++)
+		{
+			m[i] = i % 5 == 0 ? 1f : 0f;
+		}
+	}
+
+	// matrix = matrix × factor.
+	private static unsafe void MultiplyMatrix(MatrixData* matrix, float* factor)
+	{
+		float* m = (float*)matrix;
+		float* row = stackalloc float[4];
+		for (int r = 0; r < 4; r++)
+		{
+			for (int c = 0; c < 4; c++)
+			{
+				row[c] = m[r * 4] * factor[c] + m[r * 4 + 1] * factor[4 + c] + m[r * 4 + 2] * factor[8 + c] + m[r * 4 + 3] * factor[12 + c];
+			}
+			for (int c = 0; c < 4; c++)
+			{
+				m[r * 4 + c] = row[c];
+			}
+		}
+	}
+
+	// Rotation by radians about the axis (x, y, z), as glRotatef.
+	internal static unsafe void RotateMatrix(MatrixData* matrix, float radians, float x, float y, float z)
+	{
+		float length = MathF.Sqrt(x * x + y * y + z * z);
+		x /= length;
+		y /= length;
+		z /= length;
+		float c = MathF.Cos(radians);
+		float s = MathF.Sin(radians);
+		float t = 1f - c;
+		float* r = stackalloc float[16]
+		{
+			x * x * t + c, x * y * t - z * s, x * z * t + y * s, 0f,
+			y * x * t + z * s, y * y * t + c, y * z * t - x * s, 0f,
+			x * z * t - y * s, y * z * t + x * s, z * z * t + c, 0f,
+			0f, 0f, 0f, 1f
+		};
+		MultiplyMatrix(matrix, r);
+	}
+
+	// The orthographic projection of glOrtho.
+	internal static unsafe void TranslateMatrix(MatrixData* matrix, float left, float right, float bottom, float top, float near, float far)
+	{
+		float* o = stackalloc float[16]
+		{
+			2f / (right - left), 0f, 0f, -(right + left) / (right - left),
+			0f, 2f / (top - bottom), 0f, -(top + bottom) / (top - bottom),
+			0f, 0f, -2f / (far - near), -(far + near) / (far - near),
+			0f, 0f, 0f, 1f
+		};
+		MultiplyMatrix(matrix, o);
+	}
+
+	// Gauss-Jordan elimination with partial pivoting on [m | I].
+	internal static unsafe void InvertMatrix(MatrixData* matrix)
+	{
+		float* m = (float*)matrix;
+		float* a = stackalloc float[32];
+		for (int r = 0; r < 4; r++)
+		{
+			for (int c = 0; c < 4; c++)
+			{
+				a[r * 8 + c] = m[r * 4 + c];
+				a[r * 8 + 4 + c] = r == c ? 1f : 0f;
+			}
+		}
+		for (int col = 0; col < 4; col++)
+		{
+			int pivot = col;
+			for (int r = col + 1; r < 4; r++)
+			{
+				if (MathF.Abs(a[r * 8 + col]) > MathF.Abs(a[pivot * 8 + col]))
+				{
+					pivot = r;
+				}
+			}
+			for (int c = 0; c < 8; c++)
+			{
+				float swap = a[col * 8 + c];
+				a[col * 8 + c] = a[pivot * 8 + c];
+				a[pivot * 8 + c] = swap;
+			}
+			float p = a[col * 8 + col];
+			for (int c = 0; c < 8; c++)
+			{
+				a[col * 8 + c] /= p;
+			}
+			for (int r = 0; r < 4; r++)
+			{
+				if (r != col)
+				{
+					float k = a[r * 8 + col];
+					for (int c = 0; c < 8; c++)
+					{
+						a[r * 8 + c] -= k * a[col * 8 + c];
+					}
+				}
+			}
+		}
+		for (int r = 0; r < 4; r++)
+		{
+			for (int c = 0; c < 4; c++)
+			{
+				m[r * 4 + c] = a[r * 8 + 4 + c];
+			}
+		}
 	}
 }

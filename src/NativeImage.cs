@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// An image held as a raw data buffer
@@ -58,6 +59,24 @@ public sealed unsafe partial class NativeImage : ImageBase, IImageSource
         finally
         {
             base.ReleaseResources(disposing);
+        }
+    }
+
+    private void AllocateBuffer()
+    {
+        lock (syncLock)
+        {
+            bufferSize = width * height * GetChannelCount(pixelFormat);
+            dataPointer = (DataPointer*)NativeMemory.AllocZeroed((nuint)bufferSize);
+        }
+    }
+
+    private void ReleaseBuffer()
+    {
+        lock (syncLock)
+        {
+            NativeMemory.Free(dataPointer);
+            dataPointer = null;
         }
     }
 }

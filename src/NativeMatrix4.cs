@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Text;
 
 /// <summary>
@@ -8,6 +9,24 @@ public sealed unsafe partial class NativeMatrix4 : NativeObjectBase, IDisposable
 {
     // matrix data
     private NativeMatrix4Ptr* dataPtr;
+
+    /// <summary>
+    /// Starts as the identity.
+    /// </summary>
+    public NativeMatrix4()
+    {
+        dataPtr = (NativeMatrix4Ptr*)NativeMemory.AllocZeroed(64);
+        SetIdentity();
+    }
+
+    /// <summary>
+    /// Copies the 16 floats at source into floats of its own.
+    /// </summary>
+    public NativeMatrix4(MatrixData* source)
+    {
+        dataPtr = (NativeMatrix4Ptr*)NativeMemory.AllocZeroed(64);
+        *(MatrixData*)dataPtr = *source;
+    }
 
     /// <summary>
     /// clean up our unmanaged pointers

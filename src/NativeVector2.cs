@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// Two-component float vector kept in unmanaged memory.
@@ -9,6 +10,22 @@ public sealed unsafe partial class NativeVector2 : NativeObjectBase, IDisposable
     /// Owned by this object and freed exactly once by cleanUp.
     /// </summary>
     private NativeVector2Ptr* dataPtr;
+
+    public NativeVector2(float x, float y)
+    {
+        dataPtr = (NativeVector2Ptr*)NativeMemory.AllocZeroed(8);
+        ((float*)dataPtr)[0] = x;
+        ((float*)dataPtr)[1] = y;
+    }
+
+    /// <summary>
+    /// Copies the two floats at source into floats of its own.
+    /// </summary>
+    public NativeVector2(NativeVector2Ptr* source)
+    {
+        dataPtr = (NativeVector2Ptr*)NativeMemory.AllocZeroed(8);
+        *dataPtr = *source;
+    }
 
     /// <summary>
     /// Free the unmanaged vector.

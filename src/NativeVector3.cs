@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// Three-component float vector kept in unmanaged memory.
@@ -9,6 +10,14 @@ public sealed unsafe class NativeVector3 : IDisposable
     /// Owned by this object and freed exactly once by cleanUp.
     /// </summary>
     private NativeVector3Ptr* dataPtr;
+
+    public NativeVector3(float x, float y, float z)
+    {
+        dataPtr = (NativeVector3Ptr*)NativeMemory.AllocZeroed(12);
+        ((float*)dataPtr)[0] = x;
+        ((float*)dataPtr)[1] = y;
+        ((float*)dataPtr)[2] = z;
+    }
 
     /// <summary>
     /// Free the unmanaged vector.

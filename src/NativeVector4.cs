@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 /// <summary>
 /// Four-component float vector kept in unmanaged memory.
@@ -9,6 +10,15 @@ public sealed unsafe partial class NativeVector4 : IDisposable
     /// Owned by this object and freed by cleanUp.
     /// </summary>
     private NativeVector4Ptr* dataPtr;
+
+    public NativeVector4(float x, float y, float z, float w)
+    {
+        dataPtr = (NativeVector4Ptr*)NativeMemory.AllocZeroed(16);
+        ((float*)dataPtr)[0] = x;
+        ((float*)dataPtr)[1] = y;
+        ((float*)dataPtr)[2] = z;
+        ((float*)dataPtr)[3] = w;
+    }
 
     /// <summary>
     /// Clean up our pointers.

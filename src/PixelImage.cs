@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 /// <summary>
 /// An image initialized from caller-supplied pixels
 /// </summary>
@@ -50,5 +52,29 @@ public sealed unsafe partial class PixelImage : ImageData
         {
             base.ReleaseResources(disposing);
         }
+    }
+
+    private int BufferSize
+    {
+        get { return width * height * GetChannelCount(pixelFormat); }
+    }
+
+    private void AllocateBuffer()
+    {
+        pixelPointer = (PixelPointer*)NativeMemory.AllocZeroed((nuint)BufferSize);
+    }
+
+    /// <summary>
+    /// A size larger than the buffer throws ArgumentOutOfRangeException and copies nothing.
+    /// </summary>
+    private void CopyPixels(void* pixels, int size)
+    {
+        System.Buffer.MemoryCopy(pixels, pixelPointer, BufferSize, size);
+    }
+
+    private void ReleaseBuffer()
+    {
+        NativeMemory.Free(pixelPointer);
+        pixelPointer = null;
     }
 }

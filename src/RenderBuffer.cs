@@ -169,4 +169,26 @@ public sealed unsafe partial class PointerBuffer : BufferBase
             base.ReleaseResources(disposing);
         }
     }
+
+    /// <summary>
+    /// Points the buffer at caller memory of size bytes.
+    /// </summary>
+    private void AttachData(void* data, int size)
+    {
+        dataPointer = (RowPointer*)data;
+        rowPointer = (RowPointer*)data;
+        elementPointer = (ElementPointer*)data;
+        dataLength = size;
+    }
+
+    /// <summary>
+    /// The memory is the caller's: only the pointers are cleared.
+    /// </summary>
+    private void ReleaseData()
+    {
+        dataPointer = null;
+        rowPointer = null;
+        elementPointer = null;
+        dataLength = 0;
+    }
 }

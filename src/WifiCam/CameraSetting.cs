@@ -165,5 +165,9 @@ namespace WifiCam {
         public void NotifyIsSelectedChanged() {
             NotifyPropertyChanged("isSelected");
         }
+
+        private void InitializeInstanceFields() {
+            UpdateTime = 0;
+        }
     }
 }

@@ -1,0 +1,18 @@
+// Replacement for winmm.dll, which Linux does not have: the two functions TimeConvert calls,
+// timeBeginPeriod (d) and timeGetTime (f), as a part of Module1.
+using System;
+
+internal partial class Module1
+{
+	// timeBeginPeriod: there is no timer period to set here, so it succeeds at once.
+	internal static uint d(uint period)
+	{
+		return 0u;
+	}
+
+	// timeGetTime: milliseconds since the system started.
+	internal static uint f()
+	{
+		return (uint)Environment.TickCount64;
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using Xunit;
+
+[Collection("ObjectTracker")]
+public class TrackerTests
+{
+    [Fact]
+    public void SuspendAllAndResumeAllReachTrackedResourcesButNotDisposedOnes()
+    {
+        ObjectTracker.Initialize();
+        using var live = new NativeImage(2, 2, PixelFormat.Rgba8888);
+        var disposed = new ManagedImage(2, 2, PixelFormat.Rgba8888);
+        disposed.Dispose();
+
+        ObjectTracker.SuspendAll();
+        Assert.True(ObjectTracker.IsSuspended);
+        Assert.Equal(IntPtr.Zero, live.GetDataAddress());
+
+        ObjectTracker.ResumeAll();
+        Assert.False(ObjectTracker.IsSuspended);
+        Assert.NotEqual(IntPtr.Zero, live.GetDataAddress());
+        Assert.Equal(IntPtr.Zero, disposed.GetPixelAddress());
+    }
+
+    [Fact]
+    public void ShutDownTrackerNoLongerTracks()
+    {
+        ObjectTracker.Initialize();
+        ObjectTracker.Shutdown();
+        using (var image = new NativeImage(1, 1, PixelFormat.Alpha8))
+        {
+            Assert.Throws<NullReferenceException>(() => ObjectTracker.SuspendAll());
+            Assert.NotEqual(IntPtr.Zero, image.GetDataAddress());
+        }
+        ObjectTracker.Initialize();
+    }
+}
