@@ -23,15 +23,15 @@ public class TrackerTests
     }
 
     [Fact]
-    public void ShutDownTrackerNoLongerTracks()
+    public void ResourcesMadeAfterShutdownAreNotTracked()
     {
         ObjectTracker.Initialize();
         ObjectTracker.Shutdown();
-        using (var image = new NativeImage(1, 1, PixelFormat.Alpha8))
-        {
-            Assert.Throws<NullReferenceException>(() => ObjectTracker.SuspendAll());
-            Assert.NotEqual(IntPtr.Zero, image.GetDataAddress());
-        }
+        using var untracked = new NativeImage(1, 1, PixelFormat.Alpha8);
         ObjectTracker.Initialize();
+
+        ObjectTracker.SuspendAll();
+        Assert.NotEqual(IntPtr.Zero, untracked.GetDataAddress());
+        ObjectTracker.ResumeAll();
     }
 }
