@@ -64,9 +64,7 @@ public sealed unsafe partial class NativeMatrix4 : NativeObjectBase, IDisposable
 
     public void Translate(float a, float b, float c, float d, float e, float f)
     {
-        // The arguments are passed as a, b, d, c, e, f, so c and d go to the native call in
-        // swapped places.
-        Module1.TranslateMatrix((MatrixData*)dataPtr, a, b, d, c, e, f);
+        Module1.TranslateMatrix((MatrixData*)dataPtr, a, b, c, d, e, f);
     }
 
     /// <summary>

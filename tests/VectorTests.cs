@@ -62,12 +62,12 @@ public unsafe class VectorTests
 
         using var ortho = new NativeMatrix4();
         ortho.Translate(0f, 640f, 0f, 480f, -1f, 1f);
-        Assert.Equal(new[] { -1f, 1f }, Apply(ortho, 0f, 0f), new ToleranceComparer());
-        Assert.Equal(new[] { 1f, -1f }, Apply(ortho, 640f, 480f), new ToleranceComparer());
+        Assert.Equal(new[] { -1f, -1f }, Apply(ortho, 0f, 0f), new ToleranceComparer());
+        Assert.Equal(new[] { 1f, 1f }, Apply(ortho, 640f, 480f), new ToleranceComparer());
         Assert.Equal(-1f, Row(ortho, 2)[2]);
 
         rotation.Translate(-2f, 6f, -1f, 3f, -1f, 1f);
-        Assert.Equal(new[] { 0f, 0.5f, 0f, -0.5f }, Row(rotation, 0), new ToleranceComparer());
+        Assert.Equal(new[] { 0f, -0.5f, 0f, 0.5f }, Row(rotation, 0), new ToleranceComparer());
         var inverse = (NativeMatrix4)rotation.Clone();
         inverse.Invert();
         float* a = (float*)rotation.Data;
