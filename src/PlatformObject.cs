@@ -20,7 +20,7 @@ public sealed class ObjectTracker
     /// </summary>
     private static void LockList()
     {
-        // After Shutdown the mutex is null, so locking and unlocking do nothing.
+        // Before Initialize the mutex is null, so locking and unlocking do nothing.
         if (mutex != null)
         {
             System.Threading.Monitor.Enter(mutex);
@@ -51,8 +51,8 @@ public sealed class ObjectTracker
     /// </summary>
     public static void Shutdown()
     {
-        // The list is cleared under the lock, but the mutex is dropped only after unlocking, so
-        // Exit still gets the same object.
+        // The list is cleared under the lock; the mutex stays, so a thread that tracks or untracks
+        // meanwhile still enters and exits the same object.
         LockList();
 
         IDisposable d = list as IDisposable;
@@ -64,8 +64,6 @@ public sealed class ObjectTracker
         list = null;
 
         UnlockList();
-
-        mutex = null;
     }
 
     /// <summary>
