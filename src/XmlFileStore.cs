@@ -53,7 +53,7 @@ public class XmlFileStore
 			XmlSerializer xmlSerializer = new XmlSerializer(((object)obj).GetType());
 			try
 			{
-				fileStream = new FileStream(path, FileMode.Create);
+				fileStream = new FileStream(path + ".tmp", FileMode.Create);
 				xmlSerializer.Serialize(fileStream, obj);
 			}
 			finally
@@ -64,6 +64,7 @@ public class XmlFileStore
 					fileStream = null;
 				}
 			}
+			File.Move(path + ".tmp", path, true);
 			result = true;
 		}
 		catch (Exception ex)
