@@ -8,7 +8,7 @@ internal unsafe partial class Module1
 		ResetP0Slot(handle);
 		if ((flags & 1u) != 0u)
 		{
-			g((void*)handle);
+			OperatorDelete(handle);
 		}
 		return handle;
 	}
@@ -18,7 +18,7 @@ internal unsafe partial class Module1
 		ResetTeSlot(handle);
 		if ((flags & 1u) != 0u)
 		{
-			g((void*)handle);
+			OperatorDelete(handle);
 		}
 		return handle;
 	}
@@ -28,24 +28,24 @@ internal unsafe partial class Module1
 		ResetSySlot(handle);
 		if ((flags & 1u) != 0u)
 		{
-			g((void*)handle);
+			OperatorDelete(handle);
 		}
 		return handle;
 	}
 
 	internal static unsafe void ResetP0Slot(P0Handle* handle)
 	{
-		a((P0Slot*)((nint)handle + 12));
+		DestroySlot((P0Slot*)((nint)handle + 12));
 	}
 
 	internal static unsafe void ResetTeSlot(TeHandle* handle)
 	{
-		a((TeSlot*)((nint)handle + 12));
+		DestroySlot((TeSlot*)((nint)handle + 12));
 	}
 
 	internal static unsafe void ResetSySlot(SyHandle* handle)
 	{
-		a((SySlot*)((nint)handle + 12));
+		DestroySlot((SySlot*)((nint)handle + 12));
 	}
 
 	internal static unsafe char* GetStringFromSource(StringSource* source)
@@ -69,22 +69,22 @@ internal unsafe partial class Module1
 
 	internal static unsafe void ApplyFloatBlock(float* destination, uint count, float* source, FloatTransform* transform, FloatPair pair, FloatBlockOptions options)
 	{
-		a(destination, count, source);
+		CopyFloats(destination, count, source);
 	}
 
 	internal static unsafe void* ReleaseRecordHandle(RecordHandle* handle, uint flags)
 	{
-		a(handle);
+		DestroyRecordHandle(handle);
 		if ((flags & 1u) != 0u)
 		{
-			g((void*)handle);
+			OperatorDelete(handle);
 		}
 		return handle;
 	}
 
 	internal static unsafe void ReleaseAbtRecord(AbtRecord* record)
 	{
-		RecordHandle* handle = (RecordHandle*)aoe((AcwRecord*)record);
+		RecordHandle* handle = GetRecordHandle((AcwRecord*)record);
 		if (handle != null)
 		{
 			ReleaseRecordHandle(handle, 1u);
@@ -93,12 +93,12 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DisposeAbtRecord(AbtRecord* record)
 	{
-		d((AcwRecord*)record);
+		DestroyAcwRecord((AcwRecord*)record);
 	}
 
 	internal static unsafe StringSource* AdvanceStringSource(StringSource* source, int offset)
 	{
-		a((CursorState*)source, offset);
+		AdvanceCursor((CursorState*)source, offset);
 		return source;
 	}
 
@@ -109,8 +109,8 @@ internal unsafe partial class Module1
 
 	internal static unsafe void DisposeChannelSet(ChannelSet* channelSet, RecordHandle* handle, AcwRecord* record)
 	{
-		a((ChannelBase*)channelSet, handle, record);
-		a((void*)handle, (void*)record);
+		DestroyChannelBase((ChannelBase*)channelSet, handle, record);
+		DestroyChannelMembers(handle, record);
 	}
 
 	internal static unsafe char* ReadStringPointer(StringSource* source)
@@ -288,12 +288,12 @@ internal unsafe partial class Module1
 
 	internal static unsafe void PushBackData(AudioDeque* deque, int sampleCount, long time)
 	{
-		int free = f(deque);
+		int free = GetFreeCount(deque);
 		int count = sampleCount;
 		if (count > free)
 		{
 			ReadAndAdvance(deque, null, count - free);
-			free = f(deque);
+			free = GetFreeCount(deque);
 			if (count > free)
 			{
 				DebugLog.WriteLine("couldnot push back data. AudioDeque overflow!");
@@ -315,11 +315,11 @@ internal unsafe partial class Module1
 		}
 		if (firstPart > 0)
 		{
-			a((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), 0, (uint)(firstPart * 4));
+			MemorySet((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), 0, (uint)(firstPart * 4));
 		}
 		if (secondPart > 0)
 		{
-			a((int*)*(int*)((nint)deque + 8), 0, (uint)(secondPart * 4));
+			MemorySet((int*)*(int*)((nint)deque + 8), 0, (uint)(secondPart * 4));
 		}
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
 		*(int*)((nint)deque + 24) = *(int*)((nint)deque + 24) + count;
@@ -366,11 +366,11 @@ internal unsafe partial class Module1
 			}
 			if (firstPart > 0)
 			{
-				a((void*)buffer, (uint)(firstPart * 4), (void*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 16) * 4), (uint)(firstPart * 4));
+				MemoryCopy(buffer, (uint)(firstPart * 4), (void*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 16) * 4), (uint)(firstPart * 4));
 			}
 			if (secondPart > 0)
 			{
-				a((void*)(buffer + firstPart), (uint)(secondPart * 4), (void*)*(int*)((nint)deque + 8), (uint)(secondPart * 4));
+				MemoryCopy(buffer + firstPart, (uint)(secondPart * 4), (void*)*(int*)((nint)deque + 8), (uint)(secondPart * 4));
 			}
 		}
 	}
@@ -390,12 +390,12 @@ internal unsafe partial class Module1
 	internal static unsafe void PushBackShorts(AudioDeque* deque, short* samples, int sampleCount, int bytesPerSample, long time)
 	{
 		DebugLog.Assert(true);
-		int free = f(deque);
+		int free = GetFreeCount(deque);
 		int count = sampleCount;
 		if (count > free)
 		{
 			ReadAndAdvance(deque, null, count - free);
-			free = f(deque);
+			free = GetFreeCount(deque);
 			if (count > free)
 			{
 				DebugLog.Emit("couldnot push back data. AudioDeque overflow!");
@@ -419,22 +419,22 @@ internal unsafe partial class Module1
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (byte*)samples, firstPart);
+				Widen24BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (byte*)samples, firstPart);
 			}
 			else
 			{
-				c((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
+				Widen16BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		if (secondPart > 0)
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
+				Widen24BitSamples((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
 			}
 			else
 			{
-				c((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart * 2), secondPart, *(byte*)((nint)deque + 48) != 0);
+				Widen16BitSamples((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart * 2), secondPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
@@ -446,12 +446,12 @@ internal unsafe partial class Module1
 	internal static unsafe void PushBackBytes(AudioDeque* deque, byte* samples, int sampleCount, int bytesPerSample, long time)
 	{
 		DebugLog.Assert(true);
-		int free = f(deque);
+		int free = GetFreeCount(deque);
 		int count = sampleCount;
 		if (count > free)
 		{
 			ReadAndAdvance(deque, null, count - free);
-			free = f(deque);
+			free = GetFreeCount(deque);
 			if (count > free)
 			{
 				DebugLog.Emit("couldnot push back data. AudioDeque overflow!");
@@ -475,22 +475,22 @@ internal unsafe partial class Module1
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), samples, firstPart);
+				Widen24BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), samples, firstPart);
 			}
 			else
 			{
-				b((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
+				Widen8BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		if (secondPart > 0)
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
+				Widen24BitSamples((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
 			}
 			else
 			{
-				b((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart), secondPart, *(byte*)((nint)deque + 48) != 0);
+				Widen8BitSamples((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart), secondPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
@@ -502,12 +502,12 @@ internal unsafe partial class Module1
 	internal static unsafe void PushBackInts(AudioDeque* deque, int* samples, int sampleCount, int bytesPerSample, long time)
 	{
 		DebugLog.Assert(true);
-		int free = f(deque);
+		int free = GetFreeCount(deque);
 		int count = sampleCount;
 		if (count > free)
 		{
 			ReadAndAdvance(deque, null, count - free);
-			free = f(deque);
+			free = GetFreeCount(deque);
 			if (count > free)
 			{
 				DebugLog.Emit("couldnot push back data. AudioDeque overflow!");
@@ -531,22 +531,22 @@ internal unsafe partial class Module1
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (byte*)samples, firstPart);
+				Widen24BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (byte*)samples, firstPart);
 			}
 			else
 			{
-				a((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
+				Widen32BitSamples((int*)(*(int*)((nint)deque + 8) + *(int*)((nint)deque + 20) * 4), (void*)samples, firstPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		if (secondPart > 0)
 		{
 			if (bytesPerSample == 3)
 			{
-				a((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
+				Widen24BitSamples((int*)*(int*)((nint)deque + 8), (byte*)((nint)samples + firstPart * bytesPerSample), secondPart);
 			}
 			else
 			{
-				a((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart * 4), secondPart, *(byte*)((nint)deque + 48) != 0);
+				Widen32BitSamples((int*)*(int*)((nint)deque + 8), (void*)((nint)samples + firstPart * 4), secondPart, *(byte*)((nint)deque + 48) != 0);
 			}
 		}
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
@@ -579,37 +579,36 @@ internal unsafe partial class Module1
 	}
 
 	// Copies the native object that source points at into target.
-	internal static unsafe void a(NativeHandle* source, NativeHandle* target)
+	internal static unsafe void CopyNativeHandle(NativeHandle* source, NativeHandle* target)
 	{
 		*target = *source;
 	}
 
-	// operator delete.
-	internal static unsafe void g(void* pointer)
+	internal static unsafe void OperatorDelete(void* pointer)
 	{
 		NativeMemory.Free(pointer);
 	}
 
 	// Free room in the deque: capacity less count.
-	internal static unsafe int f(AudioDeque* deque)
+	internal static unsafe int GetFreeCount(AudioDeque* deque)
 	{
 		return *(int*)((nint)deque + 12) - *(int*)((nint)deque + 24);
 	}
 
 	// memset.
-	internal static unsafe void a(int* destination, int value, uint bytes)
+	internal static unsafe void MemorySet(int* destination, int value, uint bytes)
 	{
 		NativeMemory.Fill(destination, bytes, (byte)value);
 	}
 
 	// memcpy_s.
-	internal static unsafe void a(void* destination, uint destinationSize, void* source, uint bytes)
+	internal static unsafe void MemoryCopy(void* destination, uint destinationSize, void* source, uint bytes)
 	{
 		Buffer.MemoryCopy(source, destination, destinationSize, bytes);
 	}
 
 	// Widens little-endian 24-bit samples.
-	internal static unsafe void a(int* destination, byte* source, int count)
+	internal static unsafe void Widen24BitSamples(int* destination, byte* source, int count)
 	{
 		for (int i = 0; i < count; i++, source += 3)
 		{
@@ -618,7 +617,7 @@ internal unsafe partial class Module1
 	}
 
 	// Widens 8-bit samples; unsigned ones are moved down by their midpoint.
-	internal static unsafe void b(int* destination, void* source, int count, bool isUnsigned)
+	internal static unsafe void Widen8BitSamples(int* destination, void* source, int count, bool isUnsigned)
 	{
 		for (int i = 0; i < count; i++)
 		{
@@ -627,7 +626,7 @@ internal unsafe partial class Module1
 	}
 
 	// Widens 16-bit samples; unsigned ones are moved down by their midpoint.
-	internal static unsafe void c(int* destination, void* source, int count, bool isUnsigned)
+	internal static unsafe void Widen16BitSamples(int* destination, void* source, int count, bool isUnsigned)
 	{
 		for (int i = 0; i < count; i++)
 		{
@@ -636,7 +635,7 @@ internal unsafe partial class Module1
 	}
 
 	// Copies 32-bit samples; unsigned ones are moved down by their midpoint.
-	internal static unsafe void a(int* destination, void* source, int count, bool isUnsigned)
+	internal static unsafe void Widen32BitSamples(int* destination, void* source, int count, bool isUnsigned)
 	{
 		for (int i = 0; i < count; i++)
 		{
@@ -644,48 +643,48 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static unsafe void a(float* destination, uint count, float* source)
+	internal static unsafe void CopyFloats(float* destination, uint count, float* source)
 	{
 		CopyFloats(destination, count, source, default(FloatBlockOptions));
 	}
 
 	// Moves the string pointer at +4 by offset characters.
-	internal static unsafe void a(CursorState* state, int offset)
+	internal static unsafe void AdvanceCursor(CursorState* state, int offset)
 	{
 		*(int*)((nint)state + 4) += offset * sizeof(char);
 	}
 
-	internal static unsafe RecordHandle* aoe(AcwRecord* record)
+	internal static unsafe RecordHandle* GetRecordHandle(AcwRecord* record)
 	{
 		return (RecordHandle*)*(int*)record;
 	}
 
 	// Destructors of native types that hold nothing to free.
-	internal static unsafe void a(P0Slot* slot)
+	internal static unsafe void DestroySlot(P0Slot* slot)
 	{
 	}
 
-	internal static unsafe void a(TeSlot* slot)
+	internal static unsafe void DestroySlot(TeSlot* slot)
 	{
 	}
 
-	internal static unsafe void a(SySlot* slot)
+	internal static unsafe void DestroySlot(SySlot* slot)
 	{
 	}
 
-	internal static unsafe void a(RecordHandle* handle)
+	internal static unsafe void DestroyRecordHandle(RecordHandle* handle)
 	{
 	}
 
-	internal static unsafe void d(AcwRecord* record)
+	internal static unsafe void DestroyAcwRecord(AcwRecord* record)
 	{
 	}
 
-	internal static unsafe void a(ChannelBase* channel, RecordHandle* handle, AcwRecord* record)
+	internal static unsafe void DestroyChannelBase(ChannelBase* channel, RecordHandle* handle, AcwRecord* record)
 	{
 	}
 
-	internal static unsafe void a(void* handle, void* record)
+	internal static unsafe void DestroyChannelMembers(void* handle, void* record)
 	{
 	}
 

@@ -11,6 +11,6 @@ internal struct NativeHandle
 	[SpecialName]
 	public static unsafe void CopyFrom(NativeHandle* source, NativeHandle* target)
 	{
-		Module1.a(source, target);
+		Module1.CopyNativeHandle(source, target);
 	}
 }

@@ -21,7 +21,7 @@ public class TimeConvert
 	static TimeConvert()
 	{
 		lockObject = new object();
-		Module1.d(1u);
+		Module1.timeBeginPeriod(1u);
 	}
 
 	public static long CurrentNanoseconds
@@ -30,7 +30,7 @@ public class TimeConvert
 		{
 			using (new MonitorLock(lockObject))
 			{
-				return Module1.f() * NanosPerMillisecond;
+				return Module1.timeGetTime() * NanosPerMillisecond;
 			}
 		}
 	}
