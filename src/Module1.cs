@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-	internal static unsafe void* ResetP0Handle(P0Handle* handle, uint flags)
+	internal static unsafe void* ResetHandle(P0Handle* handle, uint flags)
 	{
 		ResetP0Slot(handle);
 		if ((flags & 1u) != 0u)
@@ -13,7 +13,7 @@ internal unsafe partial class Module1
 		return handle;
 	}
 
-	internal static unsafe void* ResetP0Handle(TeHandle* handle, uint flags)
+	internal static unsafe void* ResetHandle(TeHandle* handle, uint flags)
 	{
 		ResetTeSlot(handle);
 		if ((flags & 1u) != 0u)
@@ -23,7 +23,7 @@ internal unsafe partial class Module1
 		return handle;
 	}
 
-	internal static unsafe void* ResetP0Handle(SyHandle* handle, uint flags)
+	internal static unsafe void* ResetHandle(SyHandle* handle, uint flags)
 	{
 		ResetSySlot(handle);
 		if ((flags & 1u) != 0u)
