@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using System.Text;
 
 public class DebugLog
@@ -81,7 +80,7 @@ public class DebugLog
 		timerLastValue = num;
 	}
 
-	public static void Assert([MarshalAs(UnmanagedType.U1)] bool condition)
+	public static void Assert(bool condition)
 	{
 		if (!condition)
 		{
@@ -89,7 +88,7 @@ public class DebugLog
 		}
 	}
 
-	public static void Check([MarshalAs(UnmanagedType.U1)] bool condition)
+	public static void Check(bool condition)
 	{
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 public class MonitorLock : IDisposable
@@ -22,7 +21,7 @@ public class MonitorLock : IDisposable
 		lockedObject = null;
 	}
 
-	protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -32,7 +31,7 @@ public class MonitorLock : IDisposable
 
 	public void Dispose()
 	{
-		Dispose2(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -43,7 +42,6 @@ public class XmlFileStore
 		return val;
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public static bool Save<T>(string path, T obj)
 	{
 		FileStream fileStream = null;
