@@ -57,8 +57,7 @@ public class DebugLog
 			stopwatch.Stop();
 			stopwatch.Reset();
 		}
-		int num = counter;
-		Emit(num + " (" + str + ")");
+		Emit(counter + " (" + str + ")");
 		counter++;
 		stopwatch.Start();
 		timerLastValue = 0.0;
@@ -75,9 +74,9 @@ public class DebugLog
 		{
 			BeginNamed("");
 		}
-		double num = (double)stopwatch.ElapsedTicks / (double)Stopwatch.Frequency * 1000.0;
-		Emit($" {num - timerLastValue:0.000}ms ({num:0.000}ms)  : {str}");
-		timerLastValue = num;
+		double elapsedMilliseconds = (double)stopwatch.ElapsedTicks / Stopwatch.Frequency * 1000.0;
+		Emit($" {elapsedMilliseconds - timerLastValue:0.000}ms ({elapsedMilliseconds:0.000}ms)  : {str}");
+		timerLastValue = elapsedMilliseconds;
 	}
 
 	public static void Assert(bool condition)

@@ -324,7 +324,7 @@ internal unsafe partial class Module1
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
 		*(int*)((nint)deque + 24) = *(int*)((nint)deque + 24) + count;
 		*(int*)((nint)deque + 28) = *(int*)((nint)deque + 28) + count;
-		*(long*)((nint)deque + 40) = time + count * 10000000L / *(long*)((nint)deque + 32);
+		*(long*)((nint)deque + 40) = time + count * TimeSpan.TicksPerSecond / *(long*)((nint)deque + 32);
 	}
 
 	internal static unsafe void ReadAndAdvance(AudioDeque* deque, int* buffer, int requested)
@@ -377,14 +377,12 @@ internal unsafe partial class Module1
 
 	internal static unsafe long GetPlayedTime(AudioDeque* deque)
 	{
-		long time = *(long*)((nint)deque + 40) - *(int*)((nint)deque + 24) * 10000000L / *(long*)((nint)deque + 32);
-		return time;
+		return *(long*)((nint)deque + 40) - *(int*)((nint)deque + 24) * TimeSpan.TicksPerSecond / *(long*)((nint)deque + 32);
 	}
 
 	internal static unsafe long GetDequeTime(AudioDeque* deque)
 	{
-		long time = *(long*)((nint)deque + 40);
-		return time;
+		return *(long*)((nint)deque + 40);
 	}
 
 	internal static unsafe void PushBackShorts(AudioDeque* deque, short* samples, int sampleCount, int bytesPerSample, long time)
@@ -440,7 +438,7 @@ internal unsafe partial class Module1
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
 		*(int*)((nint)deque + 24) = *(int*)((nint)deque + 24) + count;
 		*(int*)((nint)deque + 28) = *(int*)((nint)deque + 28) + count;
-		*(long*)((nint)deque + 40) = time + count * 10000000L / *(long*)((nint)deque + 32);
+		*(long*)((nint)deque + 40) = time + count * TimeSpan.TicksPerSecond / *(long*)((nint)deque + 32);
 	}
 
 	internal static unsafe void PushBackBytes(AudioDeque* deque, byte* samples, int sampleCount, int bytesPerSample, long time)
@@ -496,7 +494,7 @@ internal unsafe partial class Module1
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
 		*(int*)((nint)deque + 24) = *(int*)((nint)deque + 24) + count;
 		*(int*)((nint)deque + 28) = *(int*)((nint)deque + 28) + count;
-		*(long*)((nint)deque + 40) = time + count * 10000000L / *(long*)((nint)deque + 32);
+		*(long*)((nint)deque + 40) = time + count * TimeSpan.TicksPerSecond / *(long*)((nint)deque + 32);
 	}
 
 	internal static unsafe void PushBackInts(AudioDeque* deque, int* samples, int sampleCount, int bytesPerSample, long time)
@@ -552,7 +550,7 @@ internal unsafe partial class Module1
 		*(int*)((nint)deque + 20) = (*(int*)((nint)deque + 20) + count) % *(int*)((nint)deque + 12);
 		*(int*)((nint)deque + 24) = *(int*)((nint)deque + 24) + count;
 		*(int*)((nint)deque + 28) = *(int*)((nint)deque + 28) + count;
-		*(long*)((nint)deque + 40) = time + count * 10000000L / *(long*)((nint)deque + 32);
+		*(long*)((nint)deque + 40) = time + count * TimeSpan.TicksPerSecond / *(long*)((nint)deque + 32);
 	}
 
 	internal static string GetDictionaryFileName(WifiCam.Language language)

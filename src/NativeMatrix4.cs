@@ -37,7 +37,7 @@ public sealed unsafe partial class NativeMatrix4 : NativeObjectBase, IDisposable
         // call does nothing.
         if (dataPtr != null)
         {
-            Module1.FreeMatrix((void*)dataPtr);
+            Module1.FreeMatrix(dataPtr);
             dataPtr = null;
         }
     }

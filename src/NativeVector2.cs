@@ -35,7 +35,7 @@ public sealed unsafe partial class NativeVector2 : NativeObjectBase, IDisposable
         // The null check makes a second release, from Dispose and later the finalizer, do nothing.
         if (dataPtr != null)
         {
-            Module1.FreeVector((void*)dataPtr);
+            Module1.FreeVector(dataPtr);
             dataPtr = null;
         }
     }

@@ -27,7 +27,7 @@ public sealed unsafe class NativeVector3 : IDisposable
         // Clearing the pointer after freeing keeps repeated release calls from freeing it twice.
         if (dataPtr != null)
         {
-            Module1.FreeVector((void*)dataPtr);
+            Module1.FreeVector(dataPtr);
             dataPtr = null;
         }
     }

@@ -28,7 +28,7 @@ public sealed unsafe partial class NativeVector4 : IDisposable
         // The null check and reset make releasing more than once harmless.
         if (dataPtr != null)
         {
-            Module1.FreeVector((void*)dataPtr);
+            Module1.FreeVector(dataPtr);
             dataPtr = null;
         }
     }

@@ -49,16 +49,12 @@ public class TimeConvert
 	{
 		get
 		{
-			DateTime now = DateTime.Now;
-			DateTime value = now.ToUniversalTime();
-			long seconds = (value.Ticks - 621355968000000000L) / 10000000;
-			return seconds;
+			return (DateTime.Now.ToUniversalTime().Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond;
 		}
 	}
 
 	public static long FromUnixSeconds(long seconds)
 	{
-		long ticks = seconds * 10000000 + 621355968000000000L;
-		return ticks;
+		return seconds * TimeSpan.TicksPerSecond + DateTime.UnixEpoch.Ticks;
 	}
 }

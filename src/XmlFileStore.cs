@@ -11,7 +11,7 @@ public class XmlFileStore
 		T val = (T)Activator.CreateInstance(typeof(T));
 		try
 		{
-			XmlSerializer xmlSerializer = new XmlSerializer(((object)val).GetType());
+			XmlSerializer xmlSerializer = new XmlSerializer(val.GetType());
 			try
 			{
 				fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
@@ -48,7 +48,7 @@ public class XmlFileStore
 		bool result = false;
 		try
 		{
-			XmlSerializer xmlSerializer = new XmlSerializer(((object)obj).GetType());
+			XmlSerializer xmlSerializer = new XmlSerializer(obj.GetType());
 			try
 			{
 				fileStream = new FileStream(path + ".tmp", FileMode.Create);
