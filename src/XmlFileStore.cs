@@ -35,9 +35,9 @@ public class XmlFileStore
 		{
 			DebugLog.WriteLine("There is no serialized xml file. :" + ex);
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
-			DebugLog.WriteLine("failed to deserialize : " + ex2);
+			DebugLog.WriteLine("failed to deserialize : " + ex);
 		}
 		return val;
 	}
