@@ -62,9 +62,9 @@ public sealed unsafe partial class NativeMatrix4 : NativeObjectBase, IDisposable
         Module1.RotateMatrix((MatrixData*)dataPtr, (float)(angle * 0.01745329238474369), x, y, z);
     }
 
-    public void Translate(float a, float b, float c, float d, float e, float f)
+    public void Translate(float left, float right, float bottom, float top, float near, float far)
     {
-        Module1.TranslateMatrix((MatrixData*)dataPtr, a, b, c, d, e, f);
+        Module1.TranslateMatrix((MatrixData*)dataPtr, left, right, bottom, top, near, far);
     }
 
     /// <summary>
